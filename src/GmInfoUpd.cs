@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace DistortionMission
+{
+    [EventEffect(9,"更新0参数的图片组件的runtime的路径")]
+    public class GmInfoUpd : IEventEffect
+    {
+        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        {
+            ValueManager.Inst.getValueDataField(ValueDataEnum.GameInfo).commitChange();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using BDFramework.UFlux;
+using BDFramework.UFlux.Collections;
+using BDFramework.UFlux.View.Props;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DistortionMission  
+{
+	public class StoreWindowState : APropsBase
+	{
+        [ComponentValueBind("descText", typeof(Text), "text")]
+        public string descText;
+
+        [ComponentValueBind("userOrBuyButton/Text", typeof(Text), "text")]
+        public string buttonText;
+
+        [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
+		public PropsList<PropItem> CotentList = new PropsList<PropItem>();
+
+        [ComponentValueBind("descTextSW", typeof(ScrollRectAdaptor), "ContentMap")]
+        public PropsList<sglDynValueItem> DescTextList = new PropsList<sglDynValueItem>();
+    }
+
+}
