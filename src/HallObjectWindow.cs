@@ -342,9 +342,8 @@ namespace DistortionMission
                     item.isSelectedColor = new Color(0, 0, 0, 0);
                     Props.CotentList.SetChangedData(item);
                     CommitProps();
-                    // Deselecting hides both buttons. The code below still recomputes the use
-                    // button from the clicked item's conditions, and also the sale button in the
-                    // lobby.
+                    // Deselecting hides both buttons. The code below shows them again only while
+                    // an item is selected.
                     this.selectedList.Remove(propsId);
                 
             
@@ -378,7 +377,7 @@ namespace DistortionMission
                     
                     // The use button is shown when any one of the configured use conditions
                     // passes.
-                    if (checkConditions(useInclude))
+                    if (this.selectedList.Count > 0 && checkConditions(useInclude))
                     {
                         
                         userOrBuyButtonRect.gameObject.SetActive(true);
@@ -390,7 +389,7 @@ namespace DistortionMission
                         userOrBuyButtonRect.gameObject.SetActive(false);
                     }
 
-                    if (checkConditions(saleInclude))
+                    if (this.selectedList.Count > 0 && checkConditions(saleInclude))
                     {
                         
                         saleButtonRect.gameObject.SetActive(true);
@@ -410,7 +409,7 @@ namespace DistortionMission
                     // The single | makes all three lists be checked, with no short-circuit. The
                     // use button is shown if any of them passes, and selling is never offered
                     // outside the lobby.
-                    if (checkConditions(useInclude)| checkConditions(usePreAtkInclude)| checkConditions(usePostAtkInclude))
+                    if (this.selectedList.Count > 0 && (checkConditions(useInclude)| checkConditions(usePreAtkInclude)| checkConditions(usePostAtkInclude)))
                     {
                         
                         userOrBuyButtonRect.gameObject.SetActive(true);
@@ -428,7 +427,7 @@ namespace DistortionMission
                 else if (signState.CompareTo("InSeal")==0)
                 {
                     List<string> useInclude = JsonMapper.ToObject<List<string>>(userPropsItem["useInclude"].ToJson());
-                    if (checkConditions(useInclude))
+                    if (this.selectedList.Count > 0 && checkConditions(useInclude))
                     {
                         userOrBuyButtonRect.gameObject.SetActive(true);
                     }
@@ -890,9 +889,9 @@ namespace DistortionMission
                     UnityUtils.UIInvokeUtil(()=>UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow, new GeneralWindowMessage(dynamicReportString,0)),1.0f);
                     
                 }
-                // The data is rebuilt but not the layout, so the selection clears and the buttons
-                // keep whatever visibility they last had.
-                this.initData();
+                // The window is rebuilt as after a use, so the selection clears and both buttons
+                // are hidden again.
+                this.initUI();
 
 
             }));

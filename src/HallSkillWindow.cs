@@ -284,7 +284,7 @@ namespace DistortionMission
                     List<string> condition1 = JsonMapper.ToObject<List<string>>(skillJson["useInclude"].ToJson());
                     List<string> condition2 = JsonMapper.ToObject<List<string>>(skillJson["usePreAtkInclude"].ToJson());
                     List<string> condition3 = JsonMapper.ToObject<List<string>>(skillJson["usePostAtkInclude"].ToJson());
-                    if (checkConditions(condition1) | checkConditions(condition2) | checkConditions(condition3))
+                    if (selectedList.Count > 0 && (checkConditions(condition1) | checkConditions(condition2) | checkConditions(condition3)))
                     {
                         userOrBuyButtonRect.gameObject.SetActive(true);
                     }

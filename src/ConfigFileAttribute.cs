@@ -1,0 +1,11 @@
+using BDFramework.Mgr;
+
+namespace DistortionMission
+{
+    public class ConfigFileAttribute : ManagerAttribute
+    {
+        public ConfigFileAttribute(int tag) : base(tag)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using BDFramework.Mgr;
+
+namespace DistortionMission
+{
+    public class DescGenAttribute : ManagerAttribute
+    {
+        public DescGenAttribute(int descGenId) : base(descGenId)
+        {
+        }
+    }
+}

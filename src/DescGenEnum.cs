@@ -1,0 +1,7 @@
+namespace DistortionMission
+{
+    public enum DescGenEnum
+    {
+        StoryString = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace DistortionMission
+{
+    public enum DescType
+    {
+        Phenomenon = 0,
+        Emphasis = 1,
+    }
+}

@@ -1,0 +1,6 @@
+namespace DistortionMission
+{
+    public class HallApiModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace DistortionMission
+{
+    public interface IEventEffect
+    {
+        void excuteEffect(List<string> outputArgs, List<string> inputputArgs);
+    }
+}

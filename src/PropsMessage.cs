@@ -1,0 +1,8 @@
+using BDFramework.UFlux;
+
+namespace DistortionMission
+{
+    public class PropsMessage : UIMsgData
+    {
+    }
+}

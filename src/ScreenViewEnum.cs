@@ -1,0 +1,8 @@
+namespace DistortionMission
+{
+    public enum ScreenViewEnum
+    {
+        Login,
+        HallScreenView,
+    }
+}

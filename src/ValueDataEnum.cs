@@ -1,0 +1,9 @@
+namespace DistortionMission
+{
+    public enum ValueDataEnum
+    {
+        UserInfo,
+        GameInfo,
+        StoryInfo,
+    }
+}

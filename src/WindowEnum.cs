@@ -1,0 +1,20 @@
+namespace DistortionMission
+{
+    public enum WindowEnum
+    {
+        HallMainWindow = 100,
+        GuideWindow,
+        GameSettingWindow,
+        PersonInfoWindow,
+        BulletinBoardWindow,
+        HallSkillWindow,
+        HallStoreWindow,
+        MenuWindow,
+        PurifyWindow,
+        HallFriendWindow,
+        // HallObjectWindow.cs registers under [UI(110, ...)]
+        HallObjectWindow = 110,
+        GeneralDialogWindow,
+        RegionAuthWindow,
+    }
+}
