@@ -29,14 +29,15 @@ namespace DistortionMission
 
         public ValueDataResult getValue(string key)
         {
+            var value = data[key];
             var result = new ValueDataResult();
-            if (data[key].IsArray)
+            if (value.IsArray)
             {
-                result.multipleResult = JsonMapper.ToObject<List<string>>(data[key].ToJson());
+                result.multipleResult = JsonMapper.ToObject<List<string>>(value.ToJson());
             }
             else
             {
-                result.singleResult = data[key].ToString();
+                result.singleResult = value.ToString();
             }
             return result;
         }
