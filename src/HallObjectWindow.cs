@@ -555,15 +555,16 @@ namespace DistortionMission
         /// <returns></returns>
         private string getCurDateFromatString()
         {
-            int hour = DateTime.Now.Hour;
-            int min = DateTime.Now.Minute;
-            int sec = DateTime.Now.Second;
-            int year = DateTime.Now.Year;
-            int mon = DateTime.Now.Month;
-            int day = DateTime.Now.Day;
+            DateTime now = DateTime.Now;
+            int hour = now.Hour;
+            int min = now.Minute;
+            int sec = now.Second;
+            int year = now.Year;
+            int mon = now.Month;
+            int day = now.Day;
             // The format is time first, then date. Each field is zero-padded, giving hh:mm:ss,
-            // then a four-digit year, then two-digit month and day. DateTime.Now is read
-            // separately for each field.
+            // then a four-digit year, then two-digit month and day. All fields come from one
+            // reading of the clock.
             return string.Format("{0:D2}:{1:D2}:{2:D2} {3:D4}/{4:D2}/{5:D2}", hour, min, sec,year,mon,day);
         }
 

@@ -185,12 +185,13 @@ namespace DistortionMission
 
         private string getCurDateFromatString()
         {
-            int hour = DateTime.Now.Hour;   //获取现在的小时
-            int minute = DateTime.Now.Minute; //获取分钟
-            int second = DateTime.Now.Second; //获取秒
-            int year = DateTime.Now.Year;   //获取年
-            int month = DateTime.Now.Month;   //获取月
-            int day = DateTime.Now.Day;   //获取日
+            DateTime now = DateTime.Now;
+            int hour = now.Hour;   //获取现在的小时
+            int minute = now.Minute; //获取分钟
+            int second = now.Second; //获取秒
+            int year = now.Year;   //获取年
+            int month = now.Month;   //获取月
+            int day = now.Day;   //获取日
             string result = string.Format("{0:D2}:{1:D2}:{2:D2} {3:D4}/{4:D2}/{5:D2}",
                             hour, minute, second, year, month, day);
             return result;

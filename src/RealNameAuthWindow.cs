@@ -224,9 +224,14 @@ namespace DistortionMission
 
 
             //获取生日并判断
-            int birYear = int.Parse(idNumInput.text.Substring(6, 4));
-            int birMonth = int.Parse(idNumInput.text.Substring(10, 2));
-            int birDay = int.Parse(idNumInput.text.Substring(12, 2));
+            // Only an 18-character ID holds a birthday, in digits; any other ID is refused as malformed.
+            int birYear, birMonth, birDay;
+            if (idNumInput.text.Length != 18 || !int.TryParse(idNumInput.text.Substring(6, 4), out birYear)
+                || !int.TryParse(idNumInput.text.Substring(10, 2), out birMonth) || !int.TryParse(idNumInput.text.Substring(12, 2), out birDay))
+            {
+                Mgr.UI.SendMessage(WindowEnum.GeneralDialogWindow, new GeneralWindowMessage(Mgr.JsonRelated.getAStringByBasicConfigByRegionLan("000081")));
+                return;
+            }
 
             DateTime dateTime = System.DateTime.Now;
             int idNumAge = dateTime.Year - birYear;

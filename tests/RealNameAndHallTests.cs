@@ -44,7 +44,8 @@ namespace DistortionMission.Tests
         {
             NewPlayer();
             Assert.Equal("身份证号和姓名不能为空", check("", "张三", true));
-            Assert.Equal("身份证号长度不正确", check(idBornYearsAgo(30).Substring(1), "张三", true));
+            Assert.Equal("身份证号格式不正确", check(idBornYearsAgo(30).Substring(1), "张三", true));
+            Assert.Equal("身份证号格式不正确", check("13800138000", "张三", true));
             Assert.Equal("姓名只能是汉字", check(idBornYearsAgo(30), "Zhang", true));
             Assert.Equal("请先同意用户协议", check(idBornYearsAgo(30), "张三", false));
             Assert.True(Active(auth));
