@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace DistortionMission
 {
     [EventEffect(9,"更新0参数的图片组件的runtime的路径")]
-    public class GmInfoUpd : IEventEffect
+    public class GameInfoUpdate : IEventEffect
     {
         public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
         {

@@ -5,7 +5,7 @@ using BDFramework.Mgr;
 namespace DistortionMission
 {
     [EventEffectAttribute(InheriteEvent.PASS_JUDGE_STARTID, "设置0表示问到图片，请给runtime的路径")]      
-    public class PassJdgSty : IEventEffect
+    public class PassJudgeStory : IEventEffect
     {
         public void excuteEffect( List<string> outputArgs,List<string> inputputArgs)
         {
