@@ -4,6 +4,6 @@ namespace DistortionMission
 {
     public interface IEventEffect
     {
-        void excuteEffect(List<string> outputArgs, List<string> inputputArgs);
+        void excuteEffect(List<string> outputArgs, List<string> inputArgs);
     }
 }

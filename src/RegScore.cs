@@ -12,11 +12,11 @@ namespace DistortionMission
         /// <summary>
         /// 注册分数
         /// </summary>
-        /// <param name="inputputArgs">说明   0表示  分数id 1表示  故事id</param>
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        /// <param name="inputArgs">说明   0表示  分数id 1表示  故事id</param>
+        public void excuteEffect(List<string> outputArgs, List<string> inputArgs)
         {
-            string scoreItemId = inputputArgs[0];
-            int storyId = int.Parse(inputputArgs[1]);
+            string scoreItemId = inputArgs[0];
+            int storyId = int.Parse(inputArgs[1]);
             IValueData gameInfo = ValueManager.Inst.getValueDataField(ValueDataEnum.GameInfo);
             List<string> existScoreItemId = gameInfo.getValue("scoreItemId").multipleResult;
             if (!existScoreItemId.Contains(scoreItemId))
