@@ -8,7 +8,7 @@ using System;
 
 namespace DistortionMission
 {
-    [UI(110, "Prefabs/Window/Hall/PropsWindow")]
+    [UI((int)WindowEnum.HallObjectWindow, "Prefabs/Window/Hall/PropsWindow")]
     public class HallObjectWindow : AWindow<ObjectWindowState>
     {
         [TransformPath("bg")]

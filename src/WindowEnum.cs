@@ -12,7 +12,6 @@ namespace DistortionMission
         MenuWindow,
         PurifyWindow,
         HallFriendWindow,
-        // HallObjectWindow.cs registers under [UI(110, ...)]
         HallObjectWindow = 110,
         GeneralDialogWindow,
         RegionAuthWindow,
