@@ -41,7 +41,6 @@ namespace DistortionMission
                 }
                 else
                 {
-                    var attribute = classData.Attribute;
                     var item = Activator.CreateInstance(classData.Type) as IDescGen;
 
                     descGenMap.Add(descGenIndex,item);
@@ -69,7 +68,6 @@ namespace DistortionMission
                 }
                 else
                 {
-                    var attribute = classData.Attribute;
                     var item = Activator.CreateInstance(classData.Type) as IDescGen;
 
                     descGenMap.Add(descGenId,item);

@@ -239,7 +239,7 @@ namespace DistortionMission
                 // The same id is used both as the item's key and to look up its config entry. That
                 // entry must contain quality, showName, showDesc, picUrl and the condition lists
                 // read on click.
-                addItem(propsList[i].ToString(),JsonRelatedManager.Inst.getPropsConfFilePropsJson(propsList[i].ToString()));
+                addItem(propsList[i],JsonRelatedManager.Inst.getPropsConfFilePropsJson(propsList[i]));
             }
             
         }

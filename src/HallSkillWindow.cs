@@ -179,7 +179,7 @@ namespace DistortionMission
             CommitProps();
             for (int i = 0; i < skillList.Count; i++)
             {
-                addItem(skillList[i], JsonRelatedManager.Inst.getSkillConfFileSkillsJson(skillList[i].ToString()));
+                addItem(skillList[i], JsonRelatedManager.Inst.getSkillConfFileSkillsJson(skillList[i]));
             }
         }
 
@@ -192,9 +192,8 @@ namespace DistortionMission
             int year = now.Year;   //获取年
             int month = now.Month;   //获取月
             int day = now.Day;   //获取日
-            string result = string.Format("{0:D2}:{1:D2}:{2:D2} {3:D4}/{4:D2}/{5:D2}",
+            return string.Format("{0:D2}:{1:D2}:{2:D2} {3:D4}/{4:D2}/{5:D2}",
                             hour, minute, second, year, month, day);
-            return result;
         }
 
         /// <summary>

@@ -148,7 +148,6 @@ namespace DistortionMission
         private void addItem(string propsId,JsonData storePropsItem)
         {
             var item = new PropItem();
-            var index = Props.CotentList.Count;
             
             item.width = scrollGridGroup.cellSize.x;
             item.height = scrollGridGroup.cellSize.y;
